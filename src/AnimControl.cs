@@ -35,7 +35,7 @@ public class AnimControl  {
 			if (trigger) {
 				anima.CrossFade ("Ideal0");
 			} else {
-				anima.CrossFade ("Ideal0");
+				anima.CrossFade ("Ideal1");
 			}
 			trigger = !trigger;
 			anima.wrapMode = WrapMode.Loop;

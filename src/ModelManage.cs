@@ -69,6 +69,7 @@ public class ModelManage : MonoBehaviour
         // both at root, a human at 1.2 gives the cloth a local scale of 1.
         clothObj.transform.localScale = HumanUserControlInfo.humanObj.transform.localScale;
         clothObj.transform.parent = HumanHip.instance.gameObject.transform;
+        AddSkinnedCloth(clothObj);
     }
 
     //将头部匹配到小人身上

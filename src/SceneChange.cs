@@ -19,6 +19,23 @@ public class GetModleTShow : MonoBehaviour
     {
         Application.LoadLevel(index);
     }
+
+    /// <summary>
+    /// In level 1 the kept figure walks the children of "TshowPath", in order.
+    /// </summary>
+    void OnLevelWasLoaded(int level)
+    {
+        if (level == 1)
+        {
+            Transform path = GameObject.Find("TshowPath").transform;
+            TshowNew tshow = gameObject.AddComponent<TshowNew>();
+            tshow.paths = new Transform[path.GetChildCount()];
+            for (int i = 0; i < tshow.paths.Length; i++)
+            {
+                tshow.paths[i] = path.GetChild(i);
+            }
+        }
+    }
 }
 #endregion
 

@@ -97,7 +97,7 @@ public class UIManager : MonoBehaviour {
 		// Helper components are added in Awake so they exist before any Start runs.
 		cameraOrbit = Camera.main.camera.GetComponent<CameraOrbit>();
 		gameObject.AddComponent<DownLoadAssets> ();
-		gameObject.AddComponent<SearchBones> ();
+		gameObject.AddComponent<SearchBones.Search> ();
 
 		ModelManage mm = gameObject.GetComponent<ModelManage> ();
 		if (null == mm) {
@@ -175,6 +175,9 @@ public class UIManager : MonoBehaviour {
 
 		nullAny = loadClothsUI.transform.Find ("backgroundNull").gameObject;
 		Any = loadClothsUI.transform.Find ("background1").gameObject;
+
+		HumanUserControlInfo.clothCountLabl = GameObject.Find ("clothCountLabel").GetComponent<UILabel> ();
+		uiFlash = GameObject.Find ("UIFlash").GetComponent<UIFlash> ();
 	}
 
 	/**	<UI字典数据初始化>*/
@@ -535,6 +538,8 @@ public class UIManager : MonoBehaviour {
 		}
 		AnalysisBodyInfo (str);
 		SetBodyVlaue ();
+		SetUserInfo ();
+		uiFlash.Init ();
 	}
 	/**	<获取比例编辑数据>*/
 	public static void RecieveBodyInfo () {
@@ -548,6 +553,8 @@ public class UIManager : MonoBehaviour {
 		
 		AnalysisBodyInfo (str);
 		SetBodyVlaue ();
+		SetUserInfo ();
+		uiFlash.Init ();
 	}
 
 	/**	<获取身体参数，并添加中文字典转换>*/

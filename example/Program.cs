@@ -44,7 +44,10 @@ static class Program
 			for (int i = 0; i < frames; i++)
 				Frame ();
 		} else if (cmd == "click" && rest != "") {
-			GameObject go = Find (rest);
+			// A UI object first: a thumbnail and the garment it put on share a name.
+			GameObject ui = GameObject.Find ("UI Root");
+			Transform button = ui == null ? null : Search (ui.transform, rest);
+			GameObject go = button != null ? button.gameObject : Find (rest);
 			if (go == null)
 				return;
 			UICamera.hoveredObject = go;

@@ -31,6 +31,13 @@ public class CameraOrbit : MonoBehaviour {
 		target = HumanUserControlInfo.humanObj.transform;
 	}
 
+	void Start () {
+		// A figure kept from the T-show is already there when level 0 comes back.
+		if (null != HumanUserControlInfo.humanObj) {
+			InitHumanBone ();
+		}
+	}
+
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
 			curControl = UICamera.hoveredObject != null ? CONTROL.NULL : CONTROL.SCENE;

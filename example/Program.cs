@@ -149,7 +149,7 @@ static class Program
 		return found;
 	}
 
-	/// <summary>One line per object: name | active | tag | pos | scale | parent [| label] [| clip].</summary>
+	/// <summary>One line per object: name | active | tag | pos | scale | parent [| label] [| clip] [| rot] [| renderer=off].</summary>
 	static void Show (Transform t, int depth)
 	{
 		GameObject go = t.gameObject;
@@ -162,6 +162,10 @@ static class Program
 		Animation anim = go.GetComponent<Animation> ();
 		if (anim != null && anim.currentClip != null)
 			line += " | clip=" + anim.currentClip;
+		if (t.localRotation.eulerAngles != Vector3.zero)
+			line += " | rot=" + Vec (t.localRotation.eulerAngles);
+		if (go.GetComponent<Renderer> () != null && !go.GetComponent<Renderer> ().enabled)
+			line += " | renderer=off";
 		Console.WriteLine (line);
 		for (int i = 0; i < t.GetChildCount (); i++)
 			Show (t.GetChild (i), depth + 1);

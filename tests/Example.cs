@@ -15,14 +15,14 @@ public static class Example
 	public const string SampleBody = "{\"mod_waist\": 67,\"mod_id\": 1,\"mod_size\": \"S\",\"mod_bust\": 80.44,\"mod_thigh\": 50,\"u_id\": 10001,\"u_sex\": \"女\",\"mod_shoulder\": 34,\"arm_len\": 46,\"mod_hip\": 84.27,\"mod_weight\": 45,\"mod_height\": 158,\"leg_len\": 75}";
 	public const string Bundle = "http://api.fitting.example/unity/fitting/bundle/";
 
-	/// <summary>The output lines of the example given these commands; service false: nothing answers.</summary>
-	public static string[] Run (string commands, bool service = true, string args = "")
+	/// <summary>The output lines of the example given these commands; service false: nothing answers; port: a service of the test's own.</summary>
+	public static string[] Run (string commands, bool service = true, string args = "", int port = 0)
 	{
 		string config = new DirectoryInfo (AppContext.BaseDirectory.TrimEnd (Path.DirectorySeparatorChar)).Parent.Name;
 		ProcessStartInfo psi = new ProcessStartInfo ("dotnet", Path.Combine (Root, "example", "bin", config, "net10.0", "example.dll") + " " + args) {
 			WorkingDirectory = Root, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
 		};
-		psi.Environment ["UNITY_URL_MAP"] = "http://api.fitting.example=http://127.0.0.1:" + (service ? servicePort.Value : FreePort ());
+		psi.Environment ["UNITY_URL_MAP"] = "http://api.fitting.example=http://127.0.0.1:" + (port > 0 ? port : service ? servicePort.Value : FreePort ());
 		using Process p = Process.Start (psi);
 		Task<string> output = p.StandardOutput.ReadToEndAsync ();
 		Task<string> errors = p.StandardError.ReadToEndAsync ();
@@ -35,7 +35,7 @@ public static class Example
 	/// <summary>The line `show` prints for the object with this name.</summary>
 	public static string Line (string[] output, string name) { return output.Last (l => l.TrimStart ().StartsWith (name + " | ")); }
 
-	static int FreePort ()
+	public static int FreePort ()
 	{
 		TcpListener l = new TcpListener (IPAddress.Loopback, 0);
 		l.Start ();

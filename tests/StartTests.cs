@@ -1,7 +1,5 @@
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
@@ -22,10 +20,7 @@ public class StartTests
 	[InlineData ("/unity/fitting/bundle/none.txt", "http://api.fitting.example/unity/fitting/bundle/none.txt@x")]
 	public void WhatCantBeHadIsAskedFourTimesThenTheActivityIsToldNetException (string failing, string address)
 	{
-		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
-		free.Start ();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop ();
+		int port = Example.FreePort ();
 		ConcurrentDictionary<string, int> asked = new ConcurrentDictionary<string, int> ();
 		using HttpListener service = new HttpListener ();
 		service.Prefixes.Add ("http://127.0.0.1:" + port + "/");
@@ -45,27 +40,11 @@ public class StartTests
 			} catch (Exception) { }
 		});
 
-		string[] output = RunWith (port, "wait 2\nshow HumanModel\n");
+		string[] output = Example.Run ("wait 2\nshow HumanModel\n", port: port);
 
 		Assert.Equal (4, asked.GetValueOrDefault (failing));
 		Assert.Single (output, l => l.StartsWith ("activity:"));
 		Assert.Contains ("activity: NetException()", output);
 		Assert.Contains ("not found: HumanModel", output);
-	}
-
-	// Example.Run with the service at this port (Example.Run picks the port itself).
-	static string[] RunWith (int port, string commands)
-	{
-		string config = new DirectoryInfo (AppContext.BaseDirectory.TrimEnd (Path.DirectorySeparatorChar)).Parent.Name;
-		ProcessStartInfo psi = new ProcessStartInfo ("dotnet", Path.Combine (Example.Root, "example", "bin", config, "net10.0", "example.dll")) {
-			WorkingDirectory = Example.Root, RedirectStandardInput = true, RedirectStandardOutput = true,
-		};
-		psi.Environment ["UNITY_URL_MAP"] = "http://api.fitting.example=http://127.0.0.1:" + port;
-		using Process p = Process.Start (psi);
-		p.StandardInput.Write (commands);
-		p.StandardInput.Close ();
-		string output = p.StandardOutput.ReadToEnd ();
-		p.WaitForExit ();
-		return output.Split ('\n').Select (l => l.TrimEnd ()).ToArray ();
 	}
 }

@@ -91,7 +91,7 @@ namespace UnityEngine
 		{
 			double d = r * 180 / Math.PI;
 			d = Math.Round (d, 4) % 360;
-			return (float)(d < 0 ? d + 360 : d);
+			return (float)(d < 0 ? d + 360 : d + 0.0);
 		}
 
 		public static Quaternion LookRotation (Vector3 forward)

@@ -7,13 +7,13 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, Return }
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum KeyCode { None, Space }
+	public enum WrapMode { Default, Loop, PingPong }
 
 	[AttributeUsage (AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 
-	public class AsyncOperation { public bool isDone; }
+	public class AsyncOperation { }
 
 	/// <summary>The host sets the mouse and keys for one frame (Player.MouseDown, MouseUp, KeyDown).</summary>
 	public static class Input
@@ -99,7 +99,7 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying {
-			get { return current != null && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || current.time < current.length); }
+			get { return current != null && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || current.time < current.length); }
 		}
 
 		/// <summary>For the host's view: the clip playing, or null.</summary>

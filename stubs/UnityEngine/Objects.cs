@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public override bool Equals (object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 
 		internal Object ShallowCopy () { return (Object)MemberwiseClone (); }
 
@@ -60,7 +59,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -287,7 +285,6 @@ namespace UnityEngine
 
 		public Transform GetChild (int index) { return children [index]; }
 		public int GetChildCount () { return children.Count; }
-		public int childCount { get { return children.Count; } }
 
 		public void Rotate (Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis (angle, axis); }
 		public void LookAt (Transform target) { rotation = Quaternion.LookRotation (target.position - position); }

@@ -19,17 +19,15 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
 		static readonly Dictionary<string, byte[]> cache = new Dictionary<string, byte[]> ();
-		readonly string url;
 		AssetBundle bundle;
 
-		public byte[] bytes { get; private set; }
+		byte[] bytes;
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString (bytes); } }
 
 		public WWW (string url)
 		{
-			this.url = url;
 			string map = Environment.GetEnvironmentVariable ("UNITY_URL_MAP");
 			int eq = map == null ? -1 : map.IndexOf ('=');
 			if (eq > 0 && url.StartsWith (map.Substring (0, eq))) url = map.Substring (eq + 1) + url.Substring (eq);
@@ -43,14 +41,14 @@ namespace UnityEngine
 			}
 		}
 
-		WWW (string url, byte[] cached) { this.url = url; bytes = cached; }
+		WWW (byte[] cached) { bytes = cached; }
 
 		/// <summary>Downloads once per URL and version; later calls take the kept bytes.</summary>
 		public static WWW LoadFromCacheOrDownload (string url, int version)
 		{
 			string key = version + " " + url;
 			byte[] kept;
-			if (cache.TryGetValue (key, out kept)) return new WWW (url, kept);
+			if (cache.TryGetValue (key, out kept)) return new WWW (kept);
 			WWW w = new WWW (url);
 			if (w.error == null) cache [key] = w.bytes;
 			return w;

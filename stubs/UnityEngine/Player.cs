@@ -43,7 +43,6 @@ namespace UnityEngine
 		/// <summary>One frame: Start, Update, coroutines and timers, LateUpdate, then destroys and level loads.</summary>
 		public static void Frame ()
 		{
-			if (pendingLevel >= 0) LoadPending ();
 			foreach (Component c in Live ()) if (!c.started) { c.started = true; Send (c, "Start"); }
 			foreach (Component c in Live ()) if (c.started) Send (c, "Update");
 			foreach (Coroutine co in coroutines.ToArray ())

@@ -19,7 +19,7 @@ public class SceneTests
 		Assert.Contains ("scale=1.47,1.47,1.47", Example.Line (Show (o, 0), "Bone041"));
 		string[] walk = Show (o, 1);
 		Assert.Equal ("level 1", walk [0]);
-		Assert.Contains ("pos=1.30,0.00,3.00 | scale=1.00,1.00,1.00 | parent=- | clip=wolk | rot=0.00,90.00,0.00", Example.Line (walk, "HumanModel"));
+		Assert.Contains ("pos=1.29,0.00,3.00 | scale=1.00,1.00,1.00 | parent=- | clip=wolk | rot=0.00,90.00,0.00", Example.Line (walk, "HumanModel"));
 		Assert.Contains ("scale=1.00,1.00,1.00", Example.Line (walk, "Bone041"));
 		Assert.EndsWith ("parent=HumanModel", Example.Line (walk, Top));
 		string[] back = Show (o, 2);

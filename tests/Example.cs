@@ -32,6 +32,13 @@ public static class Example
 		return (output.Result + errors.Result).Split ('\n').Select (l => l.TrimEnd ()).ToArray ();
 	}
 
+	/// <summary>What each `show` printed, from its "level N" line up to the next.</summary>
+	public static List<string[]> Shows (string[] output)
+	{
+		int[] at = Enumerable.Range (0, output.Length).Where (i => output [i].StartsWith ("level ")).Append (output.Length).ToArray ();
+		return Enumerable.Range (0, at.Length - 1).Select (n => output [at [n]..at [n + 1]]).ToList ();
+	}
+
 	/// <summary>The line `show` prints for the object with this name.</summary>
 	public static string Line (string[] output, string name) { return output.Last (l => l.TrimStart ().StartsWith (name + " | ")); }
 

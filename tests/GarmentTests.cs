@@ -13,11 +13,7 @@ public class GarmentTests
 	/// <summary>The output cut at each `show` ("level N" line).</summary>
 	static List<List<string>> Blocks (string[] o)
 	{
-		List<List<string>> r = new List<List<string>> ();
-		foreach (string l in o)
-			if (l.StartsWith ("level ")) r.Add (new List<string> ());
-			else if (r.Count > 0) r [r.Count - 1].Add (l);
-		return r;
+		return Example.Shows (o).Select (b => b.Skip (1).ToList ()).ToList ();
 	}
 
 	/// <summary>The garments (file names without .txt) at depth 1 of a shown object: worn ones, or thumbnails.</summary>

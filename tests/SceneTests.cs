@@ -6,11 +6,7 @@ public class SceneTests
 	const string Top = Example.Bundle + "top1.txt";
 
 	/// <summary>The lines of the n-th `show` (from its "level" line to the next).</summary>
-	static string[] Show (string[] output, int n)
-	{
-		int[] at = Enumerable.Range (0, output.Length).Where (i => output [i].StartsWith ("level ")).Append (output.Length).ToArray ();
-		return output [at [n]..at [n + 1]];
-	}
+	static string[] Show (string[] output, int n) { return Example.Shows (output) [n]; }
 
 	[Fact]
 	public void TitaiWalksTheDressedFigureInLevel1AndBringsItBack ()

@@ -54,8 +54,10 @@ namespace UnityEngine
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main {
 			get {
-				foreach (GameObject go in Player.sceneObjects)
-					if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera> () != null && go.GetComponent<Camera> ().enabled) return go.GetComponent<Camera> ();
+				foreach (GameObject go in Player.sceneObjects) {
+					Camera c = go.GetComponent<Camera> ();
+					if (go.tag == "MainCamera" && go.activeInHierarchy && c != null && c.enabled) return c;
+				}
 				return null;
 			}
 		}

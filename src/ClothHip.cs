@@ -75,10 +75,12 @@ public class ClothHip : MonoBehaviour {
 		ClothHip clothhip = go.GetComponent<ClothHip>();
 		
 		// go must carry a ClothHip whose allBone is filled. The bones are destroyed first, then
-		// the root.
+		// the root. A bone whose parent went first is already gone and is skipped.
 		for (int i = 0; i < clothhip.allBone.Length; i++) {
 			
-			DestroyImmediate (clothhip.allBone [i].gameObject);
+			if (clothhip.allBone [i] != null) {
+				DestroyImmediate (clothhip.allBone [i].gameObject);
+			}
 			
 		}
 		DestroyImmediate (go);

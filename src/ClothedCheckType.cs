@@ -50,12 +50,12 @@ public class ClothedCheckType : MonoBehaviour{
 
 		UIPictureInfo uipicInfo = new UIPictureInfo();
 
-		goods_id = jd ["goods_id"] == null ? string.Empty : jd ["goods_id"].ToString ();
-		type = jd ["type"] == null ? string.Empty : jd ["type"].ToString ();
-		mod_id = jd ["mod_id"] == null ? string.Empty : jd ["mod_id"].ToString ();
-		ui_url = jd ["ui_url"] == null ? string.Empty : jd ["ui_url"].ToString ();
-		mod_url = jd ["mod_url"] == null ? string.Empty : jd ["mod_url"].ToString ();
-		type_name = jd ["type_name"] == null ? string.Empty : jd ["type_name"].ToString ();
+		goods_id = !jd.ContainsKey ("goods_id") || jd ["goods_id"] == null ? string.Empty : jd ["goods_id"].ToString ();
+		type = !jd.ContainsKey ("type") || jd ["type"] == null ? string.Empty : jd ["type"].ToString ();
+		mod_id = !jd.ContainsKey ("mod_id") || jd ["mod_id"] == null ? string.Empty : jd ["mod_id"].ToString ();
+		ui_url = !jd.ContainsKey ("ui_url") || jd ["ui_url"] == null ? string.Empty : jd ["ui_url"].ToString ();
+		mod_url = !jd.ContainsKey ("mod_url") || jd ["mod_url"] == null ? string.Empty : jd ["mod_url"].ToString ();
+		type_name = !jd.ContainsKey ("type_name") || jd ["type_name"] == null ? string.Empty : jd ["type_name"].ToString ();
 
 		uipicInfo.goods_id = goods_id;
 		uipicInfo.type = type;
@@ -146,7 +146,8 @@ public class ClothedCheckType : MonoBehaviour{
 			}
 			lastClothType = btnType;
 		}else {
-			if(lastMod_url != modURL){
+			// A URL whose download failed isn't worn, so clicking it again downloads it again.
+			if(lastMod_url != modURL || !modURLBYModelType.ContainsKey(modURL)){
 				DownLoadAssets.instance.GetModelGameObject(modURL);
 				lastMod_url = modURL;
 			}else{

@@ -111,6 +111,15 @@ public class DownLoadAssets : MonoBehaviour {
 		}else{
 			UIManager.IsLoadAssets(false);
 			Debug.LogError (path + "路径有问题！");
+			// A failed thumbnail is skipped: the next one loads, and after the last sending is
+			// allowed again.
+			uiclohtload.curIndex++;
+			if (uiclohtload.curIndex < UIManager.receivePicCount) {
+				uiclohtload.StartLoadPic (uiclohtload.curIndex);
+			}else{
+				ScrollEvent.isSend = true;
+				UIManager.isLoadedClothModel = true;
+			}
 			yield break;
 		}
 		bundle.assetBundle.Unload(false);
@@ -156,6 +165,7 @@ public class DownLoadAssets : MonoBehaviour {
 			UIManager.isLoadedClothModel = true;
 			bundle.assetBundle.Unload(false);
 			humanLoadedOK = true;
+			loadCount = 0;
 			UIManager.IsLoadAssets(false);
 			// SetBody is deferred through Invoke, so it runs on a later frame than the
 			// instantiation.
@@ -167,7 +177,7 @@ public class DownLoadAssets : MonoBehaviour {
 			UIManager.IsLoadAssets(false);
 
 			// Failures with loadCount at 0, 1 or 2 retry. The fourth failure resets the counter
-			// and reports a network failure to the host.
+			// and reports a network failure to the host; a success resets it too.
 			if (loadCount <= 2) {
 				loadCount ++;
 				GetHumanModel(path);

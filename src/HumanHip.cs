@@ -115,11 +115,10 @@ public class HumanHip : MonoBehaviour
 
     private void RecordBonesByPos()
     {
-        // recordBonePos is static and filled only once, so later HumanHip instances reuse the
-        // first figure's transforms.
+        // recordBonePos is static: a later figure replaces the earlier figure's transforms.
         if (HumanUserControlInfo.recordBonePos.Count != 0)
         {
-            return;
+            HumanUserControlInfo.recordBonePos.Clear();
         }
 
         List<Transform> paths = new List<Transform>(1);

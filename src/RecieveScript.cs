@@ -144,12 +144,12 @@ public class RecieveScript : MonoBehaviour {
 
 			ClothModelMapPicInfo clothMPInfo = new ClothModelMapPicInfo();
 			
-			string goods_id = jd [i] ["goods_id"] == null ? string.Empty : jd [i] ["goods_id"].ToString ();
-			string type = jd [i] ["type"] == null ? string.Empty : jd [i] ["type"].ToString ();
-			string mod_id = jd [i] ["mod_id"] == null ? string.Empty : jd [i] ["mod_id"].ToString ();
-			string ui_url = jd [i] ["ui_url"] == null ? string.Empty : jd [i] ["ui_url"].ToString ();
-			string mod_url = jd [i] ["mod_url"] == null ? string.Empty : jd [i] ["mod_url"].ToString ();
-			string type_name = jd [i] ["type_name"] == null ? string.Empty : jd [i] ["type_name"].ToString ();
+			string goods_id = !jd [i].ContainsKey ("goods_id") || jd [i] ["goods_id"] == null ? string.Empty : jd [i] ["goods_id"].ToString ();
+			string type = !jd [i].ContainsKey ("type") || jd [i] ["type"] == null ? string.Empty : jd [i] ["type"].ToString ();
+			string mod_id = !jd [i].ContainsKey ("mod_id") || jd [i] ["mod_id"] == null ? string.Empty : jd [i] ["mod_id"].ToString ();
+			string ui_url = !jd [i].ContainsKey ("ui_url") || jd [i] ["ui_url"] == null ? string.Empty : jd [i] ["ui_url"].ToString ();
+			string mod_url = !jd [i].ContainsKey ("mod_url") || jd [i] ["mod_url"] == null ? string.Empty : jd [i] ["mod_url"].ToString ();
+			string type_name = !jd [i].ContainsKey ("type_name") || jd [i] ["type_name"] == null ? string.Empty : jd [i] ["type_name"].ToString ();
 			
 			clothMPInfo.goods_id = goods_id;
 			clothMPInfo.type = type;
@@ -214,7 +214,7 @@ public class RecieveScript : MonoBehaviour {
 			
 			JsonData jd2 = JsonMapper.ToObject((string)jd[""+i]);
 						
-			Debug.Log(jd2["picURL"]);
+			Debug.Log(jd2["url"]);
 			
 		}
 		
@@ -229,9 +229,7 @@ public class RecieveScript : MonoBehaviour {
 		yield return wwwTxt;
 		if (wwwTxt.error != null) {
 			Debug.Log(wwwTxt.error);
-		}
-
-		if (wwwTxt.isDone) {
+		} else if (wwwTxt.isDone) {
 
 			RecieveTextureInfo(wwwTxt.text);
 

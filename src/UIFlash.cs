@@ -44,6 +44,7 @@ public class UIFlash : MonoBehaviour {
 
 	public void Init(){
 		StopState ();
+		curTime = 1;
 		// Any pending runs and tweens are cancelled first so repeated Init calls don't stack
 		// animations.
 		Invoke ("PlayFlash", Random.Range(2f, 4f));

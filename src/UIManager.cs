@@ -543,11 +543,10 @@ public class UIManager : MonoBehaviour {
 	}
 	/**	<获取比例编辑数据>*/
 	public static void RecieveBodyInfo () {
-		// GetString returns an empty string, not null, when the key is missing, so JsonMapper then
-		// gets empty input.
+		// GetString returns an empty string, not null, when the key is missing.
 		string str = PlayerPrefs.GetString ("bodyEditorparam");
 		
-		if (str == null) {
+		if (str == null || str.TrimEnd () == string.Empty) {
 			return;
 		}
 		

@@ -80,4 +80,14 @@ public class BodyTests
 		Assert.Equal ("0.94,1.00,0.90", Scale (o, "Bip001 R Clavicle"));
 		Assert.Equal ("1.00,1.00,1.00", Scale (o, "HumanModel"));
 	}
+
+	// The app asks for the figure again: the sliders then reshape the new figure.
+	[Fact]
+	public void ASecondFigureIsReshapedBySliders ()
+	{
+		string[] o = Example.Run ("wait 1\nsend GameManager RecieveModleInfo\nwait 1\n" + C1 + "shengao/Slider 0.75\nshow\n");
+		Assert.Equal (2, o.Count (l => l.StartsWith ("HumanModel | ")));
+		Assert.Equal ("1.16,1.16,1.16", Scale (o, "HumanModel"));
+		Assert.DoesNotContain (o, l => l.StartsWith ("error"));
+	}
 }

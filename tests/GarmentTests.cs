@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Jobs 4 to 7 (garment lists, trying on and taking off, the app's garment, the function buttons), then the rules they rest on.</summary>
@@ -112,6 +113,35 @@ public class GarmentTests
 		Assert.StartsWith ("canshu_body | active |", Example.Line (o, "canshu_body"));
 		Assert.Equal ("quit", o.Last (l => l != ""));
 		NoErrors (o);
+	}
+
+	// The service lacks top2's thumbnail and top1's model, and names no type_name: the list and the app's garment still go on.
+	[Fact]
+	public void FailedDownloadsAreSkippedOrTriedAgain_MissingKeysReadEmpty ()
+	{
+		string data = Directory.CreateTempSubdirectory ().FullName;
+		foreach (string f in Directory.GetFiles (Path.Combine (Example.Root, "stubs", "FittingService", "data")))
+			File.Copy (f, Path.Combine (data, Path.GetFileName (f)));
+		File.Delete (Path.Combine (data, "top2_ui.txt"));
+		File.Delete (Path.Combine (data, "top1.txt"));
+		File.WriteAllText (Path.Combine (data, "garments.json"), Regex.Replace (File.ReadAllText (Path.Combine (data, "garments.json")), ",\"type_name\":\"[^\"]*\"", ""));
+		int port = Example.FreePort ();
+		using System.Net.HttpListener service = Service.Start (port, data);
+		string json = "{\"goods_id\":\"56\",\"type\":\"2\",\"mod_url\":\"" + B + "skirt.txt\"}";
+		string[] o = Example.Run ("wait 1\n" + Type1 + "show UIGrid\nslide ScrollBar 1\nwait 1\nshow UIGrid\n" + T ("top1") + T ("top1") + T ("dress") + S
+			+ "send 3DRoom RecieveSingleGoods " + json + "\nwait 1\n" + S, port: port);
+		Assert.Equal (new[] { "top1", "dress", "bag" }, Names (Blocks (o) [0]));
+		Assert.Equal (new[] { "top1", "dress", "bag", "top1", "skirt", "dress", "shoe", "sandal", "bag" }, Names (Blocks (o) [1]));
+		Assert.Equal (new[] { "dress 1", "skirt 1" }, Worn (o));
+		Assert.DoesNotContain (o, l => l.Contains ("Exception"));
+	}
+
+	[Fact]
+	public void AListThatCantBeHadFillsNothing ()
+	{
+		string[] o = Example.Run ("click type1\nwait 1\nshow Window Panel\n", service: false);
+		Assert.Empty (Names (Blocks (o) [0]));
+		Assert.DoesNotContain (o, l => l.StartsWith ("error"));
 	}
 
 	[Fact]
